@@ -111,10 +111,6 @@ namespace IS.GTNExpert.BLL.Revision
             }
             else throw new Exception("CRUDDAO не является IRevisionPlanDAO");
 
-
-            if (item.Inspector.FullName?.Length > 128)
-                validResult.AddError("Длина имени инспектора превышает 128 символов", MessageType.Error);
-
             return validResult;
         }
 
