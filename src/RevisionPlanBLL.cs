@@ -79,15 +79,13 @@ namespace IS.GTNExpert.BLL.Revision
             if (!item.Year.HasValue)
                 validResult.AddError("Не заполнен Год плана.", MessageType.Error);
            
-            ulong number = 0;
             // Whitespace-only numbers are skipped rather than reported, because the range check
             // applies only to a filled-in number.
-            if (!string.IsNullOrWhiteSpace(item.Number) && 
-                !string.IsNullOrEmpty(item.Number))
+            if (!string.IsNullOrWhiteSpace(item.Number))
             {
                 // Non-numeric text and values outside 2000000000..2030999999 give the same error;
                 // for example "1999999999" and "20300000000" are both rejected.
-                if (!ulong.TryParse(item.Number, out number) || ((number < 2000000000) || (number > 2030999999)))
+                if (!ulong.TryParse(item.Number, out var number) || number < 2000000000 || number > 2030999999)
                 {
                     validResult.AddError(
                         "Указан неверный Номер плана в ФГИС ЕРП." +
