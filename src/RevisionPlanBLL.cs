@@ -97,11 +97,11 @@ namespace IS.GTNExpert.BLL.Revision
             // This check changes the item: if any inspection in the plan still lacks a number,
             // approval is cleared even when every error check passes.
             var dao = GetCRUDDAO();
-            if (dao is IRevisionPlanDAO)
+            if (dao is IRevisionPlanDAO revisionPlanDAO)
             {
                 // The DAO must implement IRevisionPlanDAO; any other DAO makes validation throw
                 // instead of returning a result.
-                var pcount = (dao as IRevisionPlanDAO).GetNumberlessRevisionCount(item.Id);
+                var pcount = revisionPlanDAO.GetNumberlessRevisionCount(item.Id);
                 if (pcount != 0)
                 {
                     item.IsApproved = false;

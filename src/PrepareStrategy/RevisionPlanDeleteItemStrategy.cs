@@ -18,11 +18,11 @@ namespace IS.GTNExpert.BLL.Revision.PrepareStrategy
 
         protected override RevisionPlan CreateItem(RevisionPlan item)
         {
-            if (dao is IRevisionPlanDAO)
+            if (dao is IRevisionPlanDAO revisionPlanDAO)
             {
                 // Any nonzero count blocks deletion, and the message gives the count with the
                 // Russian plural ending that matches it.
-                var pcount = (dao as IRevisionPlanDAO).GetRevisionCount(item.Id);
+                var pcount = revisionPlanDAO.GetRevisionCount(item.Id);
                 if (pcount != 0)
                 {
                     throw new Exception(string.Format("Невозможно удалить план. В плане {0} {1}.", pcount,
