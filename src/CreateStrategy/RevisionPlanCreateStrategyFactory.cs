@@ -13,7 +13,7 @@ namespace IS.GTNExpert.BLL.Revision.CreateStrategy
     /// </summary>
     public class RevisionPlanCreateStrategyFactory : GetItemForCreateStrategyFactory<RevisionPlan>
     {
-        public RevisionPlanCreateStrategyFactory(UnitOfWorkBase uow, ICreateParam param, IS.GTNExpert.Platform.Core.Data.Inspector inspector, IS.GTNExpert.Platform.Core.Data.Inspectorate inspectorate) 
+        public RevisionPlanCreateStrategyFactory(UnitOfWorkBase uow, ICreateParam param, Inspector inspector, Inspectorate inspectorate) 
             : base(uow, param, inspector, inspectorate)
         {
         }
